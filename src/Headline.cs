@@ -1,0 +1,54 @@
+/*
+ * Shows either the basic or the extra headline. In extra mode, Update rewrites the countdown every
+ * frame from WordManagement.GetTimeLeftUntilWordLocked.
+ */
+using UnityEngine;
+using TMPro;
+
+namespace PelsaDex.UndercoverID
+{
+    public class Headline : MonoBehaviour
+    {
+        public enum HeadlineContent {
+            basicWord,
+            extraWord
+        }
+
+        public TextMeshProUGUI basicTxt;
+        public TextMeshProUGUI extraTxt;
+        public TextMeshProUGUI timerTxt;
+
+        /// <summary>
+        /// Defaults to basicWord, so the timer is not updated until ShowExtraHeadline runs.
+        /// </summary>
+        private HeadlineContent headlineContent;
+
+        public void ShowBasicHeadline() {
+            headlineContent = HeadlineContent.basicWord;
+
+            basicTxt.gameObject.SetActive(true);
+            extraTxt.gameObject.SetActive(false);
+            timerTxt.gameObject.SetActive(false);
+        }
+
+        public void ShowExtraHeadline() {
+            headlineContent = HeadlineContent.extraWord;
+
+            basicTxt.gameObject.SetActive(false);
+            extraTxt.gameObject.SetActive(true);
+            timerTxt.gameObject.SetActive(true);
+        }
+
+        private void Update()
+        {
+            if (headlineContent == HeadlineContent.extraWord) {
+                System.TimeSpan timeLeft = WordManagement.GetTimeLeftUntilWordLocked();
+                // Fields are not zero-padded, so 1 h 5 min 3 s prints "1:5:3". Once the lock time
+                // passes while this scene is open, the fields turn negative.
+                string paragraph = "Waktu Tersisa: " + timeLeft.Hours+":"+timeLeft.Minutes+":"+timeLeft.Seconds;
+                timerTxt.text = paragraph;
+            }
+        }
+    }
+
+}
