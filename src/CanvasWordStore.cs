@@ -1,7 +1,8 @@
 /*
  * Drives the word store canvas by switching the ad panel and the headline between the basic and
  * extra states. A click on the ad panel becomes a rewarded-video request, and the ad-finished
- * event unlocks all words through WordStoreController. Handlers are added in OnEnable and removed
+ * event unlocks all words through WordStoreController, while a skipped or failed ad returns to
+ * the basic state. Handlers are added in OnEnable and removed
  * in OnDisable, so the static AdsManager event does not keep calling a disabled or destroyed
  * canvas.
  */
@@ -20,12 +21,16 @@ namespace PelsaDex.UndercoverID
         {
             watchAdsForAllWordPanel.OnClicked += WatchAdsClicked;
             AdsManager.OnRewardedVideoAdsFinished += AdsWatched;
+            AdsManager.OnRewardedVideoAdsSkipped += OnBasicWord;
+            AdsManager.OnRewardedVideoAdsFailed += OnBasicWord;
         }
 
         private void OnDisable()
         {
             watchAdsForAllWordPanel.OnClicked -= WatchAdsClicked;
             AdsManager.OnRewardedVideoAdsFinished -= AdsWatched;
+            AdsManager.OnRewardedVideoAdsSkipped -= OnBasicWord;
+            AdsManager.OnRewardedVideoAdsFailed -= OnBasicWord;
         }
 
         public void OnBasicWord() {
@@ -41,7 +46,7 @@ namespace PelsaDex.UndercoverID
         private void WatchAdsClicked()
         {
             // The button is disabled before the ad starts, so repeated clicks cannot request
-            // another video; it becomes interactable again only through OnBasicWord.
+            // another video; a skipped or failed ad brings it back through OnBasicWord.
             watchAdsForAllWordPanel.DisableItem();
             AdsManager.Instance.ShowRewardedVideo();
         }

@@ -43,9 +43,10 @@ namespace PelsaDex.UndercoverID
         {
             if (headlineContent == HeadlineContent.extraWord) {
                 System.TimeSpan timeLeft = WordManagement.GetTimeLeftUntilWordLocked();
-                // Fields are not zero-padded, so 1 h 5 min 3 s prints "1:5:3". Once the lock time
-                // passes while this scene is open, the fields turn negative.
-                string paragraph = "Waktu Tersisa: " + timeLeft.Hours+":"+timeLeft.Minutes+":"+timeLeft.Seconds;
+                // Reads as a clock, 1 h 5 min 3 s as "01:05:03", and stops at zero once the lock
+                // time passes while this scene is open.
+                if (timeLeft.Ticks < 0) timeLeft = System.TimeSpan.Zero;
+                string paragraph = "Waktu Tersisa: " + timeLeft.ToString(@"hh\:mm\:ss");
                 timerTxt.text = paragraph;
             }
         }
