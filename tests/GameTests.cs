@@ -91,34 +91,29 @@ namespace PelsaDex.UndercoverID.Tests
         [Fact]
         public void SetupKeepsUndercoverWithinBoundsAndStoresTheComposition()
         {
-            string screen = Host.Start(SceneName.menu);
-            Assert.Contains("3 Warga Sipil", screen);
-            Assert.Contains("1 Agen Rahasia", screen);
-            Assert.Contains("0 Tn. Misterius", screen);
-
+            AssertRoles(Host.Start(SceneName.menu), 3, 1, 0);
             Run("PanelGameSetting.totalPlayerSlider.value 6");
-            screen = Run("PanelGameSetting.OnTotalPlayerValueChanged");
-            Assert.Contains("4 Warga Sipil", screen);
-            Assert.Contains("1 Agen Rahasia", screen);
-            Assert.Contains("1 Tn. Misterius", screen);
+            AssertRoles(Run("PanelGameSetting.OnTotalPlayerValueChanged"), 4, 1, 1);
 
             Run("PanelGameSetting.OnUndercoverPlusButtonClicked");
-            screen = Run("PanelGameSetting.OnUndercoverPlusButtonClicked");
-            Assert.Contains("2 Agen Rahasia", screen);
-            Assert.Contains("3 Warga Sipil", screen);
+            AssertRoles(Run("PanelGameSetting.OnUndercoverPlusButtonClicked"), 3, 2, 1);
             Run("PanelGameSetting.OnUndercoverMinusButtonClicked");
-            screen = Run("PanelGameSetting.OnUndercoverMinusButtonClicked");
-            Assert.Contains("1 Agen Rahasia", screen);
+            AssertRoles(Run("PanelGameSetting.OnUndercoverMinusButtonClicked"), 4, 1, 1);
 
             Run("PanelGameSetting.mrWhiteTgl.isOn False");
-            screen = Run("PanelGameSetting.OnMrWhiteToggleChanged");
-            Assert.Contains("0 Tn. Misterius", screen);
-            Assert.Contains("5 Warga Sipil", screen);
+            AssertRoles(Run("PanelGameSetting.OnMrWhiteToggleChanged"), 5, 1, 0);
 
             Run("PanelGameSetting.OnStartButtonClicked");
             Assert.Equal("Game", SceneManager.GetActiveScene().name);
             NumberOfPlayers stored = GameManager.Instance.GetNumberOfPlayers();
             Assert.Equal((6, 5, 1, 0), (stored.totalPlayer, stored.civilianCount, stored.undercoverCount, stored.mrWhiteCount));
+        }
+
+        private static void AssertRoles(string screen, int civilian, int undercover, int mrWhite)
+        {
+            Assert.Contains("civilianTxt: " + civilian + " Warga Sipil", screen);
+            Assert.Contains("undercoverTxt: " + undercover + " Agen Rahasia", screen);
+            Assert.Contains("mrWhiteTxt: " + mrWhite + " Tn. Misterius", screen);
         }
     }
 
