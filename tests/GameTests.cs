@@ -271,8 +271,7 @@ namespace PelsaDex.UndercoverID.Tests
             Assert.All(Game.PlayerArray, p => Assert.Equal(string.Empty, p.Name));
             Assert.Equal(GameState.chosingCard, Game.GameState);
 
-            Run("CanvasGame.BackToMainMenu");
-            Assert.Contains("question: Kembali ke menu utama?", Run("ModalPanel.button2.onClick.Invoke") + Run("CanvasGame.BackToMainMenu"));
+            Assert.Contains("question: Kembali ke menu utama?", Run("CanvasGame.BackToMainMenu"));
             Run("ModalPanel.button1.onClick.Invoke");
             Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         }
