@@ -50,8 +50,11 @@ namespace PelsaDex.UndercoverID
             snap.Apply();
 
             var snap2 = snap.ResampleAndCrop(500, 500);
+            Destroy(snap);
             
+            var resampled = snap2;
             snap2 = snap2.RotateTexture(TextureTools.RotationDirection.CCW);
+            Destroy(resampled);
 
 
             System.DateTime dt = System.DateTime.Now;
@@ -63,6 +66,7 @@ namespace PelsaDex.UndercoverID
             string filePath = _SavePath + fileName + ".png";
 
             System.IO.File.WriteAllBytes(filePath, snap2.EncodeToPNG());
+            Destroy(snap2);
 
             Debug.Log("File saved in: " + filePath);
 

@@ -25,6 +25,8 @@ namespace UnityEngine
         // Unity's test: false for null and for a destroyed object.
         public static implicit operator bool(Object obj) => obj != null && !obj.destroyed;
 
+        public static void Destroy(Object obj) => obj.destroyed = true;
+
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
 
         public static Object[] FindObjectsOfType(Type type) =>
