@@ -48,7 +48,7 @@ namespace PelsaDex.UndercoverID
                     buttonTitle = "Ya",
                     action = () =>
                     {
-                        SceneLoader.LoadSceneStatic("Menu");
+                        SceneLoader.LoadSceneStatic(SceneName.menu);
 
                     }
                 },
