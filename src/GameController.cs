@@ -360,11 +360,7 @@ namespace PelsaDex.UndercoverID
 
         private void GetWordsOfRoles(out Word civilianWord, out Word undercoverWord)
         {
-            Word cWord, unWord;
-            WordManagement.GetPairOfWords(out cWord, out unWord);
-
-            civilianWord = cWord;
-            undercoverWord = unWord;
+            WordManagement.GetPairOfWords(out civilianWord, out undercoverWord);
         }
 
         private void PopulateCard(NumberOfPlayers numberOfPlayers)
@@ -685,8 +681,7 @@ namespace PelsaDex.UndercoverID
         {
             for (int i = 0; i < step; i++)
             {
-                Player temp = null;
-                temp = players[0];
+                Player temp = players[0];
 
                 for (int j = 0; j < players.Length - 1; j++)
                 {
